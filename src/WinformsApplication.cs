@@ -166,7 +166,9 @@ public class WinformsApplication<TUser> : IPermissionGranting
 
     public string ExecutablePath => WinForms.Application.ExecutablePath;
 
+#if NET
     public WinForms.HighDpiMode HighDpiMode => WinForms.Application.HighDpiMode;
+#endif
 
     public string LocalUserAppDataPath => WinForms.Application.LocalUserAppDataPath;
 
@@ -190,7 +192,9 @@ public class WinformsApplication<TUser> : IPermissionGranting
 
     public RegistryKey UserAppDataRegistry => WinForms.Application.UserAppDataRegistry;
 
+#if NET
     public bool UseVisualStyles => WinForms.Application.UseVisualStyles;
+#endif
 
     public WinForms.VisualStyles.VisualStyleState VisualStyleState => WinForms.Application.VisualStyleState;
 
@@ -237,9 +241,13 @@ public class WinformsApplication<TUser> : IPermissionGranting
 
     public void SetCompatibleTextRenderingDefault(bool defaultValue) => WinForms.Application.SetCompatibleTextRenderingDefault(defaultValue);
 
+#if NET
     public void SetDefaultFont(System.Drawing.Font font) => WinForms.Application.SetDefaultFont(font);
+#endif
 
+#if NET
     public bool SetHighDpiMode(WinForms.HighDpiMode highDpiMode) => WinForms.Application.SetHighDpiMode(highDpiMode);
+#endif
 
     public bool SetSuspendState(WinForms.PowerState state, bool force, bool disableWakeEvent) => WinForms.Application.SetSuspendState(state, force, disableWakeEvent);
 

@@ -1,0 +1,3 @@
+namespace GallaTor.Common;
+
+public record ServerInformation(string Name, string Address);

@@ -1,0 +1,3 @@
+namespace GallaTor.Domain.Authorization.StrongIds;
+
+public readonly record struct RessourceId(int Value);

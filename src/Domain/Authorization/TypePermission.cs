@@ -1,0 +1,9 @@
+namespace GallaTor.Domain.Authorization;
+
+public enum TypePermission
+{
+    Read,
+    Create,
+    Update,
+    Delete,
+}
