@@ -37,8 +37,8 @@ public class WinformsApplication<TUser> : IPermissionGranting
     /// </summary>
     protected WinformsApplication()
     {
-        // The Windows name is upper-cased once here, so IsRealWindowsUser only matches when the
-        // application login is also stored upper-case; a mixed-case login never compares equal.
+        // The Windows name is upper-cased once here; IsRealWindowsUser upper-cases the application
+        // login the same way, so the login matches in any case, as Windows account names do.
         _currentWindowsUserLogin = WindowsIdentity.GetCurrent().Name.ToUpperInvariant();
         _currentAppUserLogin = string.Empty;
     }
@@ -51,9 +51,9 @@ public class WinformsApplication<TUser> : IPermissionGranting
 
     /// <summary>
     /// False until SetUser runs, since the empty application login never equals a Windows account
-    /// name; the comparison is ordinal and case-sensitive.
+    /// name; both names are compared upper-cased.
     /// </summary>
-    public bool IsRealWindowsUser => _currentAppUserLogin == _currentWindowsUserLogin;
+    public bool IsRealWindowsUser => _currentAppUserLogin.ToUpperInvariant() == _currentWindowsUserLogin;
 
     public bool IsRunningAppTesteur { get; set; }
 

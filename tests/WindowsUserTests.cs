@@ -12,7 +12,7 @@ public class WindowsUserTests
     }
 
     [Fact]
-    public void IsRealWindowsUserOnlyWhenLoginEqualsTheUpperCasedWindowsName()
+    public void IsRealWindowsUserWhenLoginEqualsTheWindowsNameInAnyCase()
     {
         var app = WinformsApplication<WindowsUser>.Current;
         var noRights = new PermissionSet(new Permission[0]);
@@ -21,6 +21,9 @@ public class WindowsUserTests
         Assert.True(app.IsRealWindowsUser);
 
         app.SetUser(new WindowsUser(app.CurrentWindowsUserLogin.ToLowerInvariant()), noRights);
+        Assert.True(app.IsRealWindowsUser);
+
+        app.SetUser(new WindowsUser(app.CurrentWindowsUserLogin + "X"), noRights);
         Assert.False(app.IsRealWindowsUser);
     }
 }
