@@ -12,10 +12,10 @@ using WinForms = System.Windows.Forms;
 
 namespace GallaTor.UI.Winforms.Core;
 
-[UnconditionalSuppressMessage("SingleFile", "SA1124", Justification = "Wrapping System.Windows.Forms.Application")]
-[UnconditionalSuppressMessage("SingleFile", "SA1611", Justification = "Wrapping System.Windows.Forms.Application")]
-[UnconditionalSuppressMessage("SingleFile", "SA1615", Justification = "Wrapping System.Windows.Forms.Application")]
-[UnconditionalSuppressMessage("SingleFile", "SA1623", Justification = "Wrapping System.Windows.Forms.Application")]
+[SuppressMessage("StyleCop.CSharp.ReadabilityRules", "SA1124", Justification = "Wrapping System.Windows.Forms.Application")]
+[SuppressMessage("StyleCop.CSharp.DocumentationRules", "SA1611", Justification = "Wrapping System.Windows.Forms.Application")]
+[SuppressMessage("StyleCop.CSharp.DocumentationRules", "SA1615", Justification = "Wrapping System.Windows.Forms.Application")]
+[SuppressMessage("StyleCop.CSharp.DocumentationRules", "SA1623", Justification = "Wrapping System.Windows.Forms.Application")]
 public class WinformsApplication<TUser> : IPermissionGranting
     where TUser : class, IUser
 {
