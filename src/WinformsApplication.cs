@@ -60,12 +60,11 @@ public class WinformsApplication<TUser> : IPermissionGranting
     public ApplicationId? CurrentApplicationId { get; set; }
 
     /// <summary>
-    /// Initialised with null! although the type is nullable, so readers must still check for null
-    /// until a value is assigned.
+    /// Null until a value is assigned, so readers must check for null.
     /// </summary>
-    public ServerInformation? ApiServer { get; set; } = null!;
+    public ServerInformation? ApiServer { get; set; }
 
-    public ServerInformation? DatabaseServer { get; set; } = null!;
+    public ServerInformation? DatabaseServer { get; set; }
 
     public string CurrentWindowsUserLogin => _currentWindowsUserLogin;
 
